@@ -145,7 +145,7 @@ namespace UnityEngine
 			if (sceneToLoad != null)
 			{
 				// Every root object not kept goes, and its children with it.
-				foreach (GameObject go in Objects.Where(go => go.transform.parent == null && !go.KeptOnLoad))
+				foreach (GameObject go in Objects.Where(go => ReferenceEquals(go.transform.parent, null) && !go.KeptOnLoad))
 				{
 					go.destroyed = true;
 				}

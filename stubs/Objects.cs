@@ -104,13 +104,13 @@ namespace UnityEngine
 		// Live only when it and all its parents are active.
 		public bool activeInHierarchy
 		{
-			get { return active && !IsGone && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+			get { return active && !IsGone && (ReferenceEquals(transform.parent, null) || transform.parent.gameObject.activeInHierarchy); }
 		}
 
 		// Children of a destroyed object go with it.
 		internal override bool IsGone
 		{
-			get { return destroyed || (transform.parent != null && transform.parent.gameObject.IsGone); }
+			get { return destroyed || (!ReferenceEquals(transform.parent, null) && transform.parent.gameObject.IsGone); }
 		}
 
 		public void SetActive(bool value)
