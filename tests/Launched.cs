@@ -56,15 +56,19 @@ public class Launched
 		Assert.True(GameManager.Instance.IsReadyToSpin);
 	}
 
-	// Places the current player's token on a tile and moves it, as the wheel does.
+	// Places the current player's token on a tile, then stops the wheel with a tap and makes the
+	// given number the one it hands on to the game.
 	public string Move(GameSceneScript game, int from, int steps, float seconds = 6)
 	{
+		UntilHumanSpin();
+		Run("wait 0.7");
 		Player player = Current(game).GetComponent<Player>();
 		player.CurrentPosition = from;
 		player.transform.position = GameScene.Tile(from);
 		int start = Output.ToString().Length;
-		game.MoveCurrentPlayer(steps);
-		Run("wait " + seconds);
+		Run("tap");
+		GameManager.Instance.CurrentSpinNumber = steps;
+		Run("wait " + (1.7f + seconds).ToString(System.Globalization.CultureInfo.InvariantCulture));
 		return Output.ToString().Substring(start);
 	}
 

@@ -206,10 +206,12 @@ public class MenuTests
 		GameObject cloud = Engine.Objects.First(go => go.GetComponent<Cloud>() != null);
 		float x = cloud.transform.position.x;
 		float y = cloud.transform.position.y;
+		float[] heights = Enumerable.Range(0, 10).Select(step => { launch.Run("wait 0.1"); return cloud.transform.position.y; }).ToArray();
+		Assert.True(heights.Distinct().Count() > 1);
+		Assert.All(heights, height => Assert.InRange(height, y - 0.05f, y + 0.05f));
+		Assert.Equal(x, cloud.transform.position.x);
 		launch.Run("tilt 1", "wait 1");
 		Assert.Equal(x + 0.6f, cloud.transform.position.x, 2);
-		Assert.NotEqual(y, cloud.transform.position.y);
-		Assert.InRange(cloud.transform.position.y, y - 0.05f, y + 0.05f);
 		cloud.transform.position = new Vector2(4.995f, y);
 		launch.Run("wait 0.1");
 		Assert.InRange(cloud.transform.position.x, -5f, -4.9f);
