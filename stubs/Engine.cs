@@ -13,7 +13,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public class Timer
+		internal class Timer
 		{
 			static int count;
 			public MonoBehaviour Script;

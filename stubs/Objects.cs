@@ -3,7 +3,6 @@
 // renderer; the frame loop in Engine.cs drives the scripts.
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {

@@ -87,7 +87,6 @@ public class GameTests
 		Assert.Equal(97, Launched.Position("RedPlayer"));
 		Assert.Contains("blue cpu\\nturn", printed);
 
-		launch.UntilHumanSpin();
 		Assert.Contains("WarningLabel: need one to\\nfinish game", launch.Move(game, 99, 2));
 		Assert.Equal(99, Launched.Position("RedPlayer"));
 	}
@@ -101,7 +100,6 @@ public class GameTests
 		Assert.Equal(68, Launched.Position("RedPlayer"));
 		Assert.Equal(GameScene.Tile(68).y, Launched.Find("RedPlayer").transform.position.y);
 
-		launch.UntilHumanSpin();
 		Assert.Contains("sound LadderRiseLongSFX", launch.Move(game, 40, 2));
 		Assert.Equal(75, Launched.Position("RedPlayer"));
 		Assert.Equal(GameScene.Tile(75).y, Launched.Find("RedPlayer").transform.position.y);
@@ -114,10 +112,8 @@ public class GameTests
 		GameSceneScript game = launch.ToGame(1, "PowerUpButton", "BigBoardButton");
 		Assert.Contains("sound BombSFX", launch.Move(game, 10, 4));
 		Assert.Equal(7, Launched.Position("RedPlayer"));
-		launch.UntilHumanSpin();
 		launch.Move(game, 25, 2);
 		Assert.Equal(34, Launched.Position("RedPlayer"));
-		launch.UntilHumanSpin();
 		launch.Move(game, 1, 3);
 		Assert.Equal(7, Launched.Position("RedPlayer"));
 
@@ -125,7 +121,8 @@ public class GameTests
 		game = launch.ToGame(1, "StandartButton", "BigBoardButton");
 		launch.Move(game, 10, 4);
 		Assert.Equal(14, Launched.Position("RedPlayer"));
-		launch.UntilHumanSpin();
+		launch.Move(game, 25, 2);
+		Assert.Equal(27, Launched.Position("RedPlayer"));
 		launch.Move(game, 1, 3);
 		Assert.Equal(4, Launched.Position("RedPlayer"));
 	}

@@ -52,7 +52,7 @@ public class MenuTests
 	{
 		Launched launch = new Launched();
 		launch.ToMenu();
-		Assert.Contains("can't be clicked", launch.Run("click RemovePlayerButton"));
+		Assert.Equal("click: RemovePlayerButton can't be clicked now", launch.Run("click RemovePlayerButton").Trim());
 		string printed = launch.Run("click AddPlayerButton", "click AddPlayerButton", "click AddPlayerButton", "wait 0.5", "click AddPlayerButton");
 		Assert.Contains("PlayersLabel: players 4", printed);
 		Assert.Contains("AddPlayerButton can't be clicked", printed);
