@@ -47,7 +47,6 @@ public static class GameScene
 		{
 			GameObject player = made[colour + "Player"];
 			player.AddComponent<Player>().PlayerBadgeLabel = made[colour + "PlayerTileCounterLabel"].GetComponent<tk2dTextMesh>();
-			player.GetComponent<Player>().PlayerName = colour;
 			player.AddComponent<tk2dSprite>();
 			player.AddComponent<tk2dSpriteAnimator>();
 			player.transform.position = Tile(1);

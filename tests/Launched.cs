@@ -47,9 +47,10 @@ public class Launched
 		return Object.FindObjectOfType<GameSceneScript>();
 	}
 
+	// Computer turns with bonus sixes can take a while.
 	public void UntilHumanSpin()
 	{
-		for (int frame = 0; frame < 3000 && !GameManager.Instance.IsReadyToSpin; frame++)
+		for (int frame = 0; frame < 12000 && !GameManager.Instance.IsReadyToSpin; frame++)
 		{
 			Engine.Frame();
 		}
