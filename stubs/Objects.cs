@@ -84,7 +84,7 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		// The transform comes first.
-		public List<Component> Components = new List<Component>();
+		internal List<Component> Components = new List<Component>();
 		public Transform transform;
 		internal bool KeptOnLoad;
 		bool active = true;

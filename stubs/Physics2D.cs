@@ -25,7 +25,7 @@ namespace UnityEngine
 		}
 	}
 
-	public static class Physics2D
+	internal static class Physics2D
 	{
 		internal static HashSet<(CircleCollider2D, CircleCollider2D)> Touching = new HashSet<(CircleCollider2D, CircleCollider2D)>();
 
