@@ -146,7 +146,7 @@ public static class Scenes
 		Aim(Make("CancelButton", made["QuitDialog"]), menu, "CancelButtonPress");
 
 		// Shown later by the code.
-		foreach (string hidden in new[] { "QuickPanel", "PowerUpPanel", "QuitDialog", "CoverSprite", "RateMeDialog", "SmallBoardPanel", "BigBoardPanel" })
+		foreach (string hidden in new[] { "StandartPanel", "QuickPanel", "PowerUpPanel", "QuitDialog", "CoverSprite", "RateMeDialog", "SmallBoardPanel", "BigBoardPanel" })
 		{
 			made[hidden].SetActive(false);
 		}

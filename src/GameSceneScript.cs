@@ -965,13 +965,9 @@ public class GameSceneScript : MonoBehaviour {
 			SummarySprite.GetComponent<tk2dSpriteAnimator>().Play("RedPlayer");
 			SummaryLabel.GetComponent<tk2dTextMesh>().color = RED_COLOR;
 			
-			// With several humans, red's win sound plays here and again in the shared branch
-			// below.
 			if (BluePlayer.GetComponent<Player>().IsHumanPlayer == true)
 			{
 			SummaryLabel.text = "red player\nwon";
-			
-			GetComponent<AudioSource>().PlayOneShot(WinGameSFX);
 			}
 			else
 			{

@@ -210,9 +210,9 @@ public class MainSceneScript : MonoBehaviour {
 	}
 
 	void Update(){
-		// Escape is ignored while QuickPanel is active, so the quit dialog cannot open over the
-		// mode panels shown for one or two players.
-		if(Input.GetKeyDown(KeyCode.Escape) && !QuickPanel.activeSelf ){
+		// Escape is ignored while QuickPanel is active or the menu is hidden, so the quit dialog
+		// cannot open over the mode panels, the help panel or the rate dialog.
+		if(Input.GetKeyDown(KeyCode.Escape) && !QuickPanel.activeSelf && !isMenuHide ){
 			ShowQuitMenu();
 		}
 		
@@ -365,6 +365,7 @@ public class MainSceneScript : MonoBehaviour {
 			}
 
 			HideButtonsAndStuff();
+			StandartPanel.SetActive(true);
 			QuickPanel.SetActive(true);
 			PowerUpPanel.SetActive(true);
 			
